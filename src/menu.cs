@@ -1,0 +1,29 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Menu button; with special set to "Training" it passes its page-adjusted slot to TrainingManager,
+/// otherwise it toggles g.
+/// </summary>
+public class menu : MonoBehaviour
+{
+    public GameObject g;
+    public Text t;
+    public string special;
+    public int n;
+    public void selected()
+        {
+        if (special == "Training")
+        {
+            int x = 0;
+            x = n;
+            // Training lists four items per page, e.g. n = 1 on page 3 gives 1 + 4 * 2 = 9.
+            x = x + (4 * (g.GetComponent<TrainingManager>().page - 1));
+            g.GetComponent<TrainingManager>().checkTraining(x);
+        }
+        else
+        {
+            g.GetComponent<Toggle>().enable();
+        }
+    }
+}
