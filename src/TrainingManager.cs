@@ -172,6 +172,16 @@ public partial class TrainingManager : MonoBehaviour
 
         displays.GetComponent<ChoosePlayer>().displayPlayers();
     }
+    /// <summary>
+    /// A new list of the club's players, in inventory order, that meet the training's requirements:
+    /// Overall at most maxOvr, one of positionR when it is not empty, requiredRarity when set.
+    /// </summary>
+    public List<players> GetEligiblePlayers(Training training)
+    {
+        return inventory.GetComponent<playerInventory>().players.FindAll(p => p.Overall <= training.maxOvr
+            && (training.positionR.Count == 0 || p.Position.Exists(training.positionR.Contains))
+            && (string.IsNullOrEmpty(training.requiredRarity) || p.Rarity == training.requiredRarity));
+    }
     public void trainingChosen()
     {
         // Reuses the absolute index stored by checkTraining.
