@@ -23,7 +23,7 @@ public class playerInventory : MonoBehaviour
     void Start()
     {
         checkLanguage();
-        
+        LoadPlayers();
     }
 
     public void getPlayer()
