@@ -126,9 +126,9 @@ public class Exchanges : MonoBehaviour
     }
     public void SelectExchange(int selected)
     {
-        //when the button for each exchange is selected the button is stored for use in the next screen
-        //we shall call this selectedExchange
-        selectedExchange = selected;
+        //when the button for each exchange is selected its list index is stored for use in the next screen
+        //we shall call this selectedExchange: button 0 on page 2 gives 3
+        selectedExchange = selected + (page - 1) * 3;
         DisplayExchange();
     }
 
