@@ -15,11 +15,8 @@ public class menu : MonoBehaviour
         {
         if (special == "Training")
         {
-            int x = 0;
-            x = n;
-            // Training lists four items per page, e.g. n = 1 on page 3 gives 1 + 4 * 2 = 9.
-            x = x + (4 * (g.GetComponent<TrainingManager>().page - 1));
-            g.GetComponent<TrainingManager>().checkTraining(x);
+            // checkTraining adds the page, e.g. n = 1 on page 3 gives 1 + 4 * 2 = 9.
+            g.GetComponent<TrainingManager>().checkTraining(n);
         }
         else
         {

@@ -31,7 +31,7 @@ public class MarketTests : SceneTest
         Click("marketScreen pageDown", "marketScreen pageDown", "market displayPrices");
 
         Assert.Equal(("Owned", "Free"), (Badge(1), Badge(2)));
-        Assert.False(Enumerable.Range(3, 6).Any(i => Shown("price" + i)));
+        Assert.DoesNotContain(Enumerable.Range(3, 6), i => Shown("price" + i));
         Click("marketScreen pageUp", "market displayPrices");
         Assert.Equal(Screen.eligibleP[8].Price.ToString(), Badge(1));
     }
