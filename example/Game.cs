@@ -116,7 +116,7 @@ public static class Game
         ChoosePlayer clubView = Chooser(Obj("club"), club);
         clubView.Default = clubView.isView = true;
 
-        GameObject marketScreen = Obj("marketScreen", null, false);
+        GameObject marketScreen = Panel("marketScreen");
         Chooser(marketScreen, club);
         Market market = Obj("market").AddComponent<Market>();
         (market.marketScreen, market.database, market.myClub, market.statsD) = (marketScreen, myteam, club, stats);
