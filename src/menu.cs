@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Menu button; with special set to "Training" it passes its page-adjusted slot to TrainingManager,
+/// Menu button; with special set to "Training" it passes its slot to TrainingManager to page-adjust,
 /// otherwise it toggles g.
 /// </summary>
 public class menu : MonoBehaviour
