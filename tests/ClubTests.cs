@@ -4,8 +4,6 @@ using Xunit;
 
 public class ClubTests : SceneTest
 {
-    MyTeamDatabase Database => Get<MyTeamDatabase>("myteam");
-    playerInventory Inventory => Get<playerInventory>("myclub");
 
     public ClubTests() => Click("myteam LoadPlayerData", "myteam LoadRarityData");
 

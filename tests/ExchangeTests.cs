@@ -3,13 +3,12 @@ using Xunit;
 
 public class ExchangeTests : SceneTest
 {
-    playerInventory Inventory => Get<playerInventory>("myclub");
     Exchanges Exchanges => Get<Exchanges>("exchanges");
 
     public ExchangeTests()
     {
         Click("myteam LoadPlayerData");
-        Inventory.players = Get<MyTeamDatabase>("myteam").gold.Take(10).ToList();
+        Inventory.players = Database.gold.Take(10).ToList();
         Click("exchanges LoadExchangeData");
     }
 

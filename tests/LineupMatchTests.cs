@@ -4,18 +4,17 @@ using Xunit;
 
 public class LineupMatchTests : SceneTest
 {
-    List<players> Catalogue => Get<MyTeamDatabase>("myteam").gold;
     MatchSim Match => Get<MatchSim>("ShittyBetaSim");
 
     public LineupMatchTests() => Click("myteam LoadPlayerData", "myteam LoadRarityData");
 
     players Card(string codename) =>
-        Catalogue.Concat(Get<MyTeamDatabase>("myteam").packSpecial).Single(p => p.Codename == codename).Clone();
+        Database.gold.Concat(Database.packSpecial).Single(p => p.Codename == codename).Clone();
 
     /// <summary>Puts the two cards in the club and swaps them into the lineup's two slots.</summary>
     List<dynamic> Swap(string first, string second)
     {
-        Get<playerInventory>("myclub").players = new List<players> { Card(first), Card(second) };
+        Inventory.players = new List<players> { Card(first), Card(second) };
         Click("lineup choosePReplaced 0", "lineupPick enable", "lineupPick refresh", "lineupPick playerchosen 0", "lineup replacePlayer");
         Click("lineup choosePReplaced 1", "lineupPick playerchosen 1", "lineup replacePlayer");
         return Get<Lineup>("lineup").players;

@@ -9,7 +9,7 @@ public class LoadingTests : SceneTest
     {
         Click("myteam LoadPlayerData", "myteam LoadRarityData");
 
-        Assert.Equal(18, Get<MyTeamDatabase>("myteam").gold.Count);
+        Assert.Equal(18, Database.gold.Count);
         RarityCheck rarity = Get<RarityCheck>("myteam");
         Assert.Equal(new[] { "Gold", "TOTW", "Legend" }, rarity.rarityNames);
         Assert.Equal(new[] { "Gold (blank)", "TOTW.png", "Legend.png" }, rarity.raritySprites.Select(s => s.texture.name));
@@ -22,7 +22,7 @@ public class LoadingTests : SceneTest
         Environment.SetEnvironmentVariable("FEEDS_PATH", data);
         Click("myteam LoadPlayerData", "myteam LoadRarityData");
 
-        Assert.Empty(Get<MyTeamDatabase>("myteam").gold);
+        Assert.Empty(Database.gold);
         Assert.Single(Get<RarityCheck>("myteam").rarityNames);
         Assert.Contains("Failed to load player data: HTTP/1.1 404 Not Found", log.ToString());
     }

@@ -5,7 +5,6 @@ using Xunit;
 
 public class MarketTests : SceneTest
 {
-    playerInventory Inventory => Get<playerInventory>("myclub");
     ChoosePlayer Screen => Get<ChoosePlayer>("marketScreen");
     static string Badge(int i) => Get<TMP_Text>("price" + i).text;
     static bool Shown(string name) => Game.Find(name).activeInHierarchy;

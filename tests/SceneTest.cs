@@ -26,6 +26,8 @@ public abstract class SceneTest : IDisposable
     }
 
     protected static T Get<T>(string name) => Game.Find(name).GetComponent<T>();
+    protected static MyTeamDatabase Database => Get<MyTeamDatabase>("myteam");
+    protected static playerInventory Inventory => Get<playerInventory>("myclub");
 
     protected static void Click(params string[] lines)
     {

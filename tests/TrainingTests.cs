@@ -4,21 +4,19 @@ using Xunit;
 
 public class TrainingTests : SceneTest
 {
-    playerInventory Inventory => Get<playerInventory>("myclub");
     TrainingManager Manager => Get<TrainingManager>("trainings");
-    List<players> Catalogue => Get<MyTeamDatabase>("myteam").gold;
 
     public TrainingTests()
     {
         Click("myteam LoadPlayerData");
-        Inventory.players = Catalogue.Select(p => p.Clone()).ToList();
+        Inventory.players = Database.gold.Select(p => p.Clone()).ToList();
         Click("trainings LoadTrainingData");
     }
 
     /// <summary>Focuses the training's button, picks the club's only player and previews it.</summary>
     players Preview(string button, int overall, int shooting)
     {
-        players card = Catalogue[0].Clone();
+        players card = Database.gold[0].Clone();
         (card.Overall, card.Shooting) = (overall, shooting);
         Inventory.players = new List<players> { card };
         Click(button + " focud", "trainings trainingChosen", "trainingPick playerchosen 0", "trainings displayPlayerP");
