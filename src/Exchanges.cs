@@ -129,6 +129,8 @@ public class Exchanges : MonoBehaviour
         //when the button for each exchange is selected its list index is stored for use in the next screen
         //we shall call this selectedExchange: button 0 on page 2 gives 3
         selectedExchange = selected + (page - 1) * 3;
+        // Picks made for another exchange, or for a failed attempt, do not carry over.
+        SelectedPlayers.Clear();
         DisplayExchange();
     }
 
@@ -241,7 +243,7 @@ public class Exchanges : MonoBehaviour
     private IEnumerator FetchExchangeData()
     {
         // Start a web request to fetch the JSON file
-        UnityWebRequest request = UnityWebRequest.Get(url);
+        using UnityWebRequest request = UnityWebRequest.Get(url);
 
         // Wait for the request to complete
         yield return request.SendWebRequest();

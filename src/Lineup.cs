@@ -56,13 +56,15 @@ public class Lineup : MonoBehaviour
     }
     
     /// <summary>
-    /// Comfort only ever goes up here, so each swap adds on top of the previous total until the
-    /// clamp at the end caps it.
+    /// Both players' Comfort is scored afresh from their link on each swap, and the clamp at the end
+    /// caps it.
     /// </summary>
     private void checkChem()
     {
         if (players[0] != null && players[1] != null)
         {
+            players[0].Comfort = 0;
+            players[1].Comfort = 0;
             // Same nation and league gives +6, plus 4 more for the same club, so 10 in all.
             // Without a shared nation the most is 3 + 3 = 6.
             if (players[0].Nation == players[1].Nation)

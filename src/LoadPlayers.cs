@@ -22,7 +22,7 @@ public class LoadPlayers : MonoBehaviour
 
     private IEnumerator FetchPlayerData()
     {
-        UnityWebRequest request = UnityWebRequest.Get(url);
+        using UnityWebRequest request = UnityWebRequest.Get(url);
         yield return request.SendWebRequest();
 
         if (request.result == UnityWebRequest.Result.Success)

@@ -95,6 +95,10 @@ public class Market : MonoBehaviour
 
     public void confirmPurchase()
     {
+        if (myClub.GetComponent<playerInventory>().players.Contains(inPurchase))
+        {
+            return;
+        }
         // Money may reach exactly zero but never go below it through this path.
         if (myClub.GetComponent<playerInventory>().money >= inPurchase.Price)
         {

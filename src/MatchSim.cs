@@ -89,12 +89,12 @@ public class MatchSim : MonoBehaviour
     }
     public int maxMin = 90;
     /// <summary>
-    /// Each pairing won adds 25 and each lost takes 25, plus twice the comfort gap. For example,
-    /// one pairing won, one lost, and comfort 10 against 8 gives 0 + 4 = 4.
+    /// Even sides start at 50; each pairing won adds 25 and each lost takes 25, plus twice the
+    /// comfort gap. For example, one pairing won, one lost, and comfort 10 against 8 gives 50 + 4 = 54.
     /// </summary>
     public int getOdds()
     {
-        int odds = 0;
+        int odds = 50;
         // All four static players must be assigned first.
         T1Comfort = T1P1.Comfort + T1P2.Comfort;
         T2Comfort = T2P1.Comfort + T2P2.Comfort;

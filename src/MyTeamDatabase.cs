@@ -24,7 +24,7 @@ public class MyTeamDatabase : MonoBehaviour
     public List<players> packPulls = new List<players>();
     public List<string> URLS = new List<string>();
     public int packedRating, packedRarity, packedPlayer, minOvr, maxOvr, playersPack;
-    private int pending;
+    private int pending, specialDraws;
 
     // Start is called before the first frame update
     public void Start()
@@ -34,7 +34,7 @@ public class MyTeamDatabase : MonoBehaviour
 
     /// <summary>
     /// Each of the playersPack draws rolls 0-99; 0-70 (71 of 100) gives a gold card, otherwise a
-    /// special card if a rarity list exists.
+    /// special card if a packable rarity was loaded.
     /// </summary>
     public void givePlayer()
     {
@@ -45,7 +45,7 @@ public class MyTeamDatabase : MonoBehaviour
             {
                 packedGold();
             }
-            else if (packableRarities != null)
+            else if (rarities.Exists(d => packableRarities.Contains(d.Name)))
             {
                 packedSpecial();
             }
@@ -79,11 +79,12 @@ public class MyTeamDatabase : MonoBehaviour
     }
 
     /// <summary>
-    /// Queues the pool URL of every packable rarity and fetches them; packS runs once every fetch
-    /// has finished.
+    /// Queues the pool URL of every packable rarity and fetches them; once every fetch has finished,
+    /// packS runs once for each special draw.
     /// </summary>
     public void packedSpecial()
     {
+        URLS.Clear();
         foreach (RarityData d in rarities)
         {
 
@@ -118,9 +119,10 @@ public class MyTeamDatabase : MonoBehaviour
 
     public void LoadRarityUrls()
     {
-        // pending counts outstanding downloads; the last to finish, even a failed one, triggers
-        // packS.
-        pending = URLS.Count();
+        // pending counts outstanding downloads of every draw; the last to finish, even a failed
+        // one, triggers packS for each draw.
+        pending += URLS.Count();
+        specialDraws++;
         StartCoroutine(FetchRarityUrls(URLS));
     }
 
@@ -144,7 +146,7 @@ public class MyTeamDatabase : MonoBehaviour
 
     private IEnumerator FetchRarityPlayers(string rarityUrl)
     {
-        UnityWebRequest request = UnityWebRequest.Get(rarityUrl);
+        using UnityWebRequest request = UnityWebRequest.Get(rarityUrl);
         yield return request.SendWebRequest();
 
         if (request.result == UnityWebRequest.Result.Success)
@@ -167,7 +169,7 @@ public class MyTeamDatabase : MonoBehaviour
 
         // Decremented on success and failure alike so one bad URL does not stop the pack.
         pending--;
-        if (pending == 0)
+        for (; pending == 0 && specialDraws > 0; specialDraws--)
         {
             packS();
         }
@@ -198,7 +200,7 @@ public class MyTeamDatabase : MonoBehaviour
 
     IEnumerator FetchRarityData()
     {
-        UnityWebRequest request = UnityWebRequest.Get(url);
+        using UnityWebRequest request = UnityWebRequest.Get(url);
         yield return request.SendWebRequest();
 
         if (request.result == UnityWebRequest.Result.Success)

@@ -39,17 +39,16 @@ public class RarityCheck : MonoBehaviour
     }
 
     /// <summary>
-    /// Downloads run one at a time in database order. Each name is added before its request, and a
-    /// sprite is added only when the request succeeds.
+    /// Downloads run one at a time in database order. A name and its sprite are added together, only
+    /// when the request succeeds.
     /// </summary>
     IEnumerator FetchTextureData()
     {
         // Iterate over each rarity data (name and image link) from the database
         foreach (MyTeamDatabase.RarityData category in database.GetComponent<MyTeamDatabase>().rarities)
         {
-            rarityNames.Add(category.Name);
             // Create a web request using the provided link from the JSON data
-            UnityWebRequest textureRequest = UnityWebRequestTexture.GetTexture(category.Link);
+            using UnityWebRequest textureRequest = UnityWebRequestTexture.GetTexture(category.Link);
             yield return textureRequest.SendWebRequest(); // Send the web request and wait for a response
 
             // If the web request was successful
@@ -61,6 +60,7 @@ public class RarityCheck : MonoBehaviour
                 // Create the sprite
                 Sprite receivedSprite = Sprite.Create(receivedTexture, new Rect(0, 0, receivedTexture.width, receivedTexture.height), new Vector2(0.5f, 0.5f));
                 // Add the sprite to the rarity sprites
+                rarityNames.Add(category.Name);
                 raritySprites.Add(receivedSprite);
             }
         }

@@ -206,7 +206,7 @@ public partial class TrainingManager : MonoBehaviour
         {
             UpgradeText = UpgradeText + " \n Shooting + " + Trainings[chosenTraining].ShootingUpgrade.ToString();
         }
-        if (Trainings[chosenTraining].statCapShooting != 0)
+        if (Trainings[chosenTraining].ShootingUpgrade != 0 && Trainings[chosenTraining].statCapShooting != 0)
         {
             UpgradeText = UpgradeText + " (" + Trainings[chosenTraining].statCapShooting.ToString() + " upgrade cap)";
         }
@@ -269,6 +269,11 @@ public partial class TrainingManager : MonoBehaviour
             buttons.Add(Button3);
             buttons.Add(Button4);
 
+        // A removal that empties the last page goes back one page.
+        if (page > 1 && Trainings.Count <= 4 * (page - 1))
+        {
+            page--;
+        }
         for (int i = 0; i < 4; i++)
         {
             // Slots past the end are hidden: with 6 trainings on page 2, only slots 0 and 1 show.
@@ -346,7 +351,7 @@ public partial class TrainingManager : MonoBehaviour
 
     IEnumerator FetchTrainingData()
     {
-        UnityWebRequest request = UnityWebRequest.Get(url);
+        using UnityWebRequest request = UnityWebRequest.Get(url);
         yield return request.SendWebRequest();
         if (request.result == UnityWebRequest.Result.Success)
         {

@@ -27,7 +27,7 @@ namespace UnityEngine.Networking
         public UnityWebRequest webRequest;
     }
 
-    public class UnityWebRequest
+    public class UnityWebRequest : System.IDisposable
     {
         public enum Result { InProgress, Success, ConnectionError, ProtocolError, DataProcessingError }
 
@@ -37,6 +37,8 @@ namespace UnityEngine.Networking
         public DownloadHandler downloadHandler = new DownloadHandler();
 
         public static UnityWebRequest Get(string uri) => new UnityWebRequest { url = uri };
+
+        public void Dispose() => downloadHandler = null;
 
         public UnityWebRequestAsyncOperation SendWebRequest()
         {

@@ -66,8 +66,10 @@ public class ClubTests : SceneTest
     public void ASpecialDrawTakesItsCardFromTheFetchedPool()
     {
         Click("myteam packedSpecial");
-
         players pulled = Assert.Single(Inventory.players);
+        Click("myteam packedSpecial");
+
+        Assert.Equal(2, Database.URLS.Count);
         Assert.Contains(pulled.Codename, Database.packSpecial.Select(p => p.Codename));
         Assert.Contains(pulled.Rarity, new[] { "TOTW", "Legend" });
     }

@@ -44,6 +44,13 @@ public class ExchangeTests : SceneTest
         Assert.Equal(10, Inventory.players.Count);
         Assert.DoesNotContain(Inventory.players, p => p.Codename == "STONE_TOTW");
         Assert.Equal(4, Exchanges.AvailbleExchanges.Count);
+
+        // The failed picks do not carry over to the next exchange chosen.
+        players[] kept = Inventory.players.Take(2).ToArray();
+        Click("exchanges SelectExchange 2", "exchanges SelectPlayer 3", "exchanges CheckRequirements");
+        Assert.Equal(10, Inventory.players.Count);
+        Assert.Contains(Inventory.players, p => p.Codename == "ARCE_EXCHANGE");
+        Assert.All(kept, p => Assert.Contains(p, Inventory.players));
     }
 
     [Fact]

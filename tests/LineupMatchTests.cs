@@ -41,6 +41,8 @@ public class LineupMatchTests : SceneTest
     {
         Click("myteam packedSpecial");
         List<dynamic> lineup = Swap(first, second);
+        // Swapping the same player in again scores the link afresh rather than adding to it.
+        Click("lineup replacePlayer");
 
         Assert.Contains("lineup/chemistry: colour " + colour, Game.Screen());
         Assert.Equal(new[] { comfort, comfort }, lineup.Select(p => (int)p.Comfort));
@@ -68,7 +70,10 @@ public class LineupMatchTests : SceneTest
         MatchSim.T2P1 = new players { Overall = 85, Comfort = 4 };
         MatchSim.T2P2 = new players { Overall = 82, Comfort = 4 };
 
-        Assert.Equal(4, Match.getOdds());
+        Assert.Equal(54, Match.getOdds());
+        MatchSim.T2P1 = MatchSim.T1P1;
+        MatchSim.T2P2 = MatchSim.T1P2;
+        Assert.Equal(50, Match.getOdds());
         Assert.Equal(14, Match.getOddsG(new players { Shooting = 70, Comfort = 5 }, new players { Defending = 60, Comfort = 3 }));
     }
 

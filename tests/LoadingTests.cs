@@ -17,6 +17,20 @@ public class LoadingTests : SceneTest
     }
 
     [Fact]
+    public void ARarityWhoseArtFailsLeavesTheOthersWithTheirOwnArt()
+    {
+        Click("myteam LoadRarityData");
+        RarityCheck rarity = Get<RarityCheck>("myteam");
+        rarity.rarityNames.RemoveRange(1, 2);
+        rarity.raritySprites.RemoveRange(1, 2);
+        Database.rarities[0].Link += ".missing";
+        Click("myteam LoadTextureData");
+
+        Assert.Equal(new[] { "Gold", "Legend" }, rarity.rarityNames);
+        Assert.Equal(new[] { "Gold (blank)", "Legend.png" }, rarity.raritySprites.Select(s => s.texture.name));
+    }
+
+    [Fact]
     public void AMissingFeedLeavesTheCatalogueEmptyAndLogsTheError()
     {
         Environment.SetEnvironmentVariable("FEEDS_PATH", data);

@@ -14,10 +14,11 @@ public class MarketTests : SceneTest
     [Fact]
     public void BuyingACardTakesItsPriceAndOwnsAndSavesIt()
     {
-        Click("market purchase 1", "market confirmPurchase");
+        Inventory.money = 50000;
+        Click("market purchase 1", "market confirmPurchase", "market confirmPurchase");
 
         players bought = Screen.eligibleP[1];
-        Assert.Equal(20000 - bought.Price, Inventory.money);
+        Assert.Equal(50000 - bought.Price, Inventory.money);
         Assert.Same(bought, Assert.Single(Inventory.players));
         Assert.Contains(bought.Codename, File.ReadAllText(Path.Combine(data, "playerInventory.json")));
         Assert.Equal("Owned", Badge(2));

@@ -62,6 +62,11 @@ public class TrainingTests : SceneTest
 
         TrainingManager.Training twice = Manager.Trainings.Single(t => t.Name == "Double Session");
         Assert.Equal(1, twice.Uses);
+
+        // The second use empties page two, so the screen goes back to page one.
+        Click("trainings trainingChosen", "trainingPick playerchosen 0", "trainings displayPlayerP", "trainings trainPlayer");
+        Assert.DoesNotContain(twice, Manager.Trainings);
+        Assert.Equal((1, "Finishing Drill"), (Manager.page, Manager.name.text));
     }
 
     [Fact]
