@@ -12,7 +12,6 @@ public class DisplayCard : MonoBehaviour
     
     public void displayCard(players p)
     {
-        Image fac = me.GetComponentInChildren<Image>();
         // The object named "myteam" must exist in the scene and carry a RarityCheck.
         database = GameObject.Find("myteam");
         nameD.text = p.Name;

@@ -48,9 +48,7 @@ public class Exchanges : MonoBehaviour
     public void displayExchanges()
     {
         //displays 3 of the exchanges according to the page number
-        //so first lets clear the current buttons in the empty array
         List<GameObject> cobtainer = new List<GameObject>();    
-        cobtainer.Clear();
         //add all my gameobjects to the array
         cobtainer.Add(ExchangeButton1);
         cobtainer.Add(ExchangeButton2);
@@ -147,8 +145,7 @@ public class Exchanges : MonoBehaviour
         //so now we can display the reward for the exchange
         //we need to display the requirements also the card
 
-        string Texte = selected.AmmountCost.ToString() + " " + selected.OVRCost.ToString() + "+ rated players";
-        requirements.text = Texte;
+        requirements.text = selected.AmmountCost.ToString() + " " + selected.OVRCost.ToString() + "+ rated players";
 
     }
 
@@ -258,8 +255,6 @@ public class Exchanges : MonoBehaviour
             List<ExchangePlayer> exchanges = JsonUtility.FromJson<ExchangeListWrapper>(jsonContent).Exchanges;
             // Log the response for debugging
             Debug.Log(jsonContent);
-
-            ExchangeListWrapper wrapperlist = JsonUtility.FromJson<ExchangeListWrapper>(jsonContent);
 
             //now we will go through the exchanges and check them against the completed exchanges list to make 
             //sure we only display the ones that are allowed to be exchanged

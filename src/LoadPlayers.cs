@@ -32,13 +32,12 @@ public class LoadPlayers : MonoBehaviour
 
             List<players> players = playerList.players;
             Debug.Log(players);
-            PlayerListWrapper players2 = JsonUtility.FromJson<PlayerListWrapper>(json);
 
             foreach (players p in players)
             {
                 // Each card is cloned, so later edits to a gold entry do not reach the parsed
                 // objects.
-                database.GetComponent<MyTeamDatabase>().gold.Add(p.Clone()); // Assuming gold is a List<players>
+                database.GetComponent<MyTeamDatabase>().gold.Add(p.Clone());
             }
         }
         else

@@ -36,7 +36,6 @@ public class PlayerStats : MonoBehaviour
     {
         attributes.SetActive(false);
         nameText.text = name;
-        attributes.SetActive(false);
         stats.SetActive(true);
     }
 }

@@ -224,7 +224,7 @@ public partial class TrainingManager : MonoBehaviour
                 }
                 else
                 {
-                    UpgradeText = UpgradeText + ", " + Trainings[chosenTraining].position[i]; ;
+                    UpgradeText = UpgradeText + ", " + Trainings[chosenTraining].position[i];
                 }
             }
         }
@@ -360,7 +360,6 @@ public partial class TrainingManager : MonoBehaviour
             // "Trainings" field.
             List<Training> texts = JsonUtility.FromJson<TrainingListWrapper>(jsonData).Trainings;
            print(jsonData);
-            TrainingListWrapper wrapper = JsonUtility.FromJson<TrainingListWrapper>(jsonData);
             foreach (var link in texts)
             {
                 // Matched by Name: used trainings and ones already added are skipped, so reloading
