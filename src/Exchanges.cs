@@ -48,15 +48,15 @@ public class Exchanges : MonoBehaviour
     public void displayExchanges()
     {
         //displays 3 of the exchanges according to the page number
-        List<GameObject> cobtainer = new List<GameObject>();    
+        List<GameObject> container = new List<GameObject>();    
         //add all my gameobjects to the array
-        cobtainer.Add(ExchangeButton1);
-        cobtainer.Add(ExchangeButton2);
-        cobtainer.Add(ExchangeButton3);
+        container.Add(ExchangeButton1);
+        container.Add(ExchangeButton2);
+        container.Add(ExchangeButton3);
 
-        for(int i = 0; i < cobtainer.Count; i++)
+        for(int i = 0; i < container.Count; i++)
         {
-            cobtainer[i].SetActive(false);
+            container[i].SetActive(false);
         }
         //right first we need to calculate what exchanges to show
         //we will increment our display loop by 3  and display exchanges by 3
@@ -79,11 +79,11 @@ public class Exchanges : MonoBehaviour
         while (index < displayPositions)
         {
             //object activation
-            cobtainer[containerIndex].SetActive(true);
+            container[containerIndex].SetActive(true);
             //text modification
-            cobtainer[containerIndex].GetComponentInChildren<TextMeshProUGUI>().text = AvailbleExchanges[index].Name;
+            container[containerIndex].GetComponentInChildren<TextMeshProUGUI>().text = AvailbleExchanges[index].Name;
             //card Assignment
-            cobtainer[containerIndex].GetComponentInChildren<DisplayCard>().displayCard(AvailbleExchanges[index].Reward);
+            container[containerIndex].GetComponentInChildren<DisplayCard>().displayCard(AvailbleExchanges[index].Reward);
             index++;
             containerIndex++;
 
@@ -260,11 +260,11 @@ public class Exchanges : MonoBehaviour
             //sure we only display the ones that are allowed to be exchanged
 
 
-            foreach (ExchangePlayer excs in exchanges)
+            foreach (ExchangePlayer exchange in exchanges)
             {
                 // Exchanges are matched to completed ones by Name, so two exchanges sharing a name
                 // are hidden together.
-                if (CompletedExchanges.Contains(excs.Name))
+                if (CompletedExchanges.Contains(exchange.Name))
                 {
                     continue;
                 }
@@ -272,7 +272,7 @@ public class Exchanges : MonoBehaviour
                 {
                     // Entries are appended rather than replacing the list, so the list should be
                     // cleared before loading again to avoid duplicates.
-                    AvailbleExchanges.Add(excs);
+                    AvailbleExchanges.Add(exchange);
                 }
             }
         }

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 public class FOCUS : MonoBehaviour, ISelectHandler
 {
     public bool extra;
-    public void focud()
+    public void focus()
     {
         // Making this object the EventSystem selection causes OnSelect to fire on it.
         EventSystem.current.SetSelectedGameObject(gameObject);

@@ -308,7 +308,7 @@ public partial class TrainingManager : MonoBehaviour
         }
         // The first button takes focus, and the detail texts are cleared before the first slot is
         // shown again.
-        buttons[0].GetComponent<FOCUS>().focud();
+        buttons[0].GetComponent<FOCUS>().focus();
         requirements.text = "";
         upgrades.text = "";
         name.text = "";
@@ -358,16 +358,16 @@ public partial class TrainingManager : MonoBehaviour
             string jsonData = request.downloadHandler.text;
             // JsonUtility needs a top-level object, so the array is read through the wrapper's
             // "Trainings" field.
-            List<Training> texts = JsonUtility.FromJson<TrainingListWrapper>(jsonData).Trainings;
+            List<Training> trainings = JsonUtility.FromJson<TrainingListWrapper>(jsonData).Trainings;
            print(jsonData);
-            foreach (var link in texts)
+            foreach (var training in trainings)
             {
                 // Matched by Name: used trainings and ones already added are skipped, so reloading
                 // adds no duplicates.
-                if (!UsedTrainings.Contains(link.Name) && !AddedTrainings.Contains(link.Name))
+                if (!UsedTrainings.Contains(training.Name) && !AddedTrainings.Contains(training.Name))
                 {
-                    AddedTrainings.Add(link.Name);
-                    Trainings.Add(link);
+                    AddedTrainings.Add(training.Name);
+                    Trainings.Add(training);
                 }
                 
             }

@@ -19,14 +19,14 @@ public class TrainingTests : SceneTest
         players card = Database.gold[0].Clone();
         (card.Overall, card.Shooting) = (overall, shooting);
         Inventory.players = new List<players> { card };
-        Click(button + " focud", "trainings trainingChosen", "trainingPick playerchosen 0", "trainings displayPlayerP");
+        Click(button + " focus", "trainings trainingChosen", "trainingPick playerchosen 0", "trainings displayPlayerP");
         return Manager.inTraining;
     }
 
     [Fact]
     public void TrainingAPlayerPutsTheUpgradedCardInTheClub()
     {
-        Click("training2 focud", "trainings trainingChosen", "trainingPick playerchosen 0", "trainings displayPlayerP", "trainings trainPlayer");
+        Click("training2 focus", "trainings trainingChosen", "trainingPick playerchosen 0", "trainings displayPlayerP", "trainings trainPlayer");
 
         players trained = Inventory.players.Single(p => p.Codename == "VIDAL_GOLD Trained");
         Assert.Equal((89, "Training", true), (trained.Overall, trained.Rarity, trained.Trained));
@@ -72,7 +72,7 @@ public class TrainingTests : SceneTest
     [Fact]
     public void FocusOnPageTwoShowsThatPagesTraining()
     {
-        Click("training2 focud", "trainings nextP");
+        Click("training2 focus", "trainings nextP");
 
         Assert.Equal(4, Manager.ChosenTraining);
         Assert.Equal("Double Session", Manager.name.text);
