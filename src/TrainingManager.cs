@@ -3,10 +3,9 @@ using System.Collections.Generic;
 using UnityEngine;
 using TMPro;
 using UnityEngine.Networking;
-using static TrainingManager;
 using UnityEngine.UI;
 
-public partial class TrainingManager : MonoBehaviour
+public class TrainingManager : MonoBehaviour
 {
     /// <summary>
     /// This is the list the screen pages through, four per page. page is 1-based.
@@ -62,7 +61,7 @@ public partial class TrainingManager : MonoBehaviour
         check();
         // inTraining must already hold the previewed clone from displayPlayerP for the same player
         // and training.
-        TrainingManager.Training training = Trainings[ChosenTraining];
+        Training training = Trainings[ChosenTraining];
         if (inTraining.Trained == false)
         {
             inTraining.Trained = true;
@@ -99,7 +98,7 @@ public partial class TrainingManager : MonoBehaviour
         displays.SetActive(false);
         SelectScreen.SetActive(true);
         check();
-        TrainingManager.Training training = Trainings[ChosenTraining];
+        Training training = Trainings[ChosenTraining];
         // Cloned so the owned player stays unchanged until trainPlayer swaps it in.
         inTraining = inventory.GetComponent<playerInventory>().players[chosenPlayer].Clone();
         //Display the base player
