@@ -204,10 +204,10 @@ public class TrainingManager : MonoBehaviour
         if (Trainings[chosenTraining].ShootingUpgrade != 0)
         {
             UpgradeText = UpgradeText + " \n Shooting + " + Trainings[chosenTraining].ShootingUpgrade.ToString();
-        }
-        if (Trainings[chosenTraining].ShootingUpgrade != 0 && Trainings[chosenTraining].statCapShooting != 0)
-        {
-            UpgradeText = UpgradeText + " (" + Trainings[chosenTraining].statCapShooting.ToString() + " upgrade cap)";
+            if (Trainings[chosenTraining].statCapShooting != 0)
+            {
+                UpgradeText = UpgradeText + " (" + Trainings[chosenTraining].statCapShooting.ToString() + " upgrade cap)";
+            }
         }
 
 
